@@ -7,7 +7,7 @@ using System;
 public class GoodAdPlugin : MonoBehaviour
 {
 	/// <summary>
-	/// Raised by PlayGoodAdMovie, EndedGoodAdMovie and nothing else in this class.
+	/// Raised by PlayGoodAdMovie, EndedGoodAdMovie and ReturnNoAd.
 	/// </summary>
 	public event Action     OnMoviePlay								= null;
 
@@ -54,12 +54,12 @@ public class GoodAdPlugin : MonoBehaviour
 	}
 	
 	/// <summary>
-	/// Logs only, and no event is raised, so listeners waiting for OnMovieEnd get no signal when
-	/// there is no ad.
+	/// Called from the native side when there is no ad: raises OnMovieFaild.
 	/// </summary>
 	public void ReturnNoAd()
 	{
-		AdExtension.AdDebug.Log("Close");
+		AdExtension.AdDebug.Log("NoAd");
+		if(this.OnMovieFaild != null){ this.OnMovieFaild(); }
 	}
 
 	/// <summary>

@@ -88,6 +88,7 @@ public class NGUIActPackage : MonoBehaviour
         }
         Debug.Log("ActAd: dont Displayed");
         spritecoll2d.enabled = false;
+        if (OnUniWebComplete != null) OnUniWebComplete(false);
         return false;
     }
 
@@ -134,7 +135,7 @@ public class NGUIActPackage : MonoBehaviour
 
         webviewobj.SetMargins(left, top, right, bottom);
         // isinit becomes true only when the load call does not throw; Display and Close do nothing
-        // until then.
+        // until then. A failed load is reported to OnUniWebComplete.
         try
         {
             webviewobj.LoadURLWithData(GetAccessURL());
@@ -143,6 +144,7 @@ public class NGUIActPackage : MonoBehaviour
         catch (System.Exception)
         {
             isinit = false;
+            if (OnUniWebComplete != null) OnUniWebComplete(false);
         }
     }
 

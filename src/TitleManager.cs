@@ -202,6 +202,8 @@ public class TitleManager : GameManager {
 		if(AdUtility.IsAd)
 		{
 			adescapebanner.Init();
+			// A page that isn't shown or fails to load leads to the title.
+			actpackage.OnUniWebComplete = (success) => OnActPackageLoad(success, "ActAd: page not shown");
 			if (actpackage.EnableDisplay())
 			{
 				actpackage.LoadUniWebView();

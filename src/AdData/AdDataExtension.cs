@@ -297,6 +297,8 @@ namespace AdData
 				}
 			}
 			public bool						IsTestMode	{ get { return this.testmode == AdDataExtension.SwitchType.ON; } }
+
+			public void AdCodeAllDelete()	{ this.frameid.AdCodeAllDelete(); }
 		}
 		
 		[Serializable]
@@ -320,6 +322,8 @@ namespace AdData
 			/// </summary>
 			public bool		IsAvailability	{ get { bool data = this.frameid.IsAvailability;	if(this.IsTestMode){ data = true; }	return data; } }
 			public bool		IsTestMode		{ get { return this.testmode == AdDataExtension.SwitchType.ON; } }
+
+			public void		AdCodeAllDelete()	{ this.frameid.AdCodeAllDelete(); }
 		}
 		
 		
@@ -343,6 +347,11 @@ namespace AdData
 		
 		public void Editor_AdCodeAllDelete()
 		{
+			foreach(BannerList list in new BannerList[]{ this.topbanners, this.bottombanners, this.up_bottombanners, this.rectangles })
+			{
+				foreach(BannerData banner in list){ banner.AdCodeAllDelete(); }
+			}
+			this.inste.AdCodeAllDelete();
 		}
 	}
 }
