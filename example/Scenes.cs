@@ -11,6 +11,15 @@ public static partial class Scenes
     {
         ["Title"] = Title,
         ["Select"] = Select,
+        ["Stage00"] = Stage00,
         ["Stage01"] = Stage01,
+        ["Stage02"] = Stage02,
+        ["Stage03"] = Stage03,
+        ["Stage04"] = Stage04,
+        ["Stage05"] = Stage05,
+        ["Stage06"] = Stage06,
+        ["Stage07"] = Stage07,
+        ["Stage08"] = Stage08,
+        ["Ending"] = Ending,
     };
 }

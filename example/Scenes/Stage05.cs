@@ -1,0 +1,9 @@
+using System.Linq;
+using UnityEngine;
+
+public static partial class Scenes
+{
+    static void Stage05(SceneBuilder s)
+    {
+    }
+}
