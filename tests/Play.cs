@@ -8,6 +8,7 @@ using Xunit;
 /// <summary>Plays a scene through the host's command runner, as a player types, and returns what it printed.</summary>
 static class Play
 {
+    /// <summary>A null scene goes on with the one loaded.</summary>
     public static string Run(string scene, string commands)
     {
         var stdout = Console.Out;
@@ -17,7 +18,7 @@ static class Play
         {
             Input.acceleration = default;
             var host = new Host();
-            host.Load(scene);
+            if (scene != null) host.Load(scene);
             foreach (var line in commands.Split('\n')) host.Command(line);
         }
         finally { Console.SetOut(stdout); }
