@@ -95,7 +95,9 @@ public class Host
         if (button == null) { Say("there is no " + name + " button"); return; }
         var m = Manager;
         if (!Tappable(button.obj, m) || m.btn.all_limiter) { Say(name + " can't be pressed now"); return; }
-        button.action();
+        Player.StartAll();
+        try { button.action(); }
+        catch (Exception e) { Console.Error.WriteLine("error: " + e); }
         Frame();
     }
 

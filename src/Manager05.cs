@@ -128,9 +128,9 @@ public class Manager05 : GameManager
             StartCoroutine(StageClear());
         }
 
-        // Closes a box on the up screen whenever the pouch-open view is still active on back.
+        // Closes the pouch silently whenever its open view is still active on back.
         if(st05_up_pouch_open[0].activeSelf){
-            Sc00_ShoeBox_Open_01(false, false);
+            St05_Pouch_Open(false, false);
         }
 
         // Reaches 3 only through the +2 from the item set and +1 from the foundation, in either
@@ -138,7 +138,7 @@ public class Manager05 : GameManager
         if(get_item_event == 3){
             ItemAllGet();
         }else if(clear_event_flg == 1){
-            clear_event_flg = 1;
+            clear_event_flg = 2;
             StartCoroutine(ClearEvent());
         }
         

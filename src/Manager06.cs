@@ -61,7 +61,7 @@ public class Manager06 : GameManager
 					GetButterfly();
 					break;
 				case "St06_Parts":
-					Event_02();
+					GetParts();
 					break;
 				case "St06_InputShow":
 					InputShow();

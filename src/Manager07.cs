@@ -309,6 +309,7 @@ public class Manager07 : GameManager
 		EventMode(false);
 		St07_Strage_Open(true);
 		TextShow("Common_01",2);
+		st07_input_obj_01.SetActive(false);
 		st07_strage_open [1].GetComponent<Collider>().enabled = true;
 
 	}

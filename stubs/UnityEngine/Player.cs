@@ -51,20 +51,25 @@ namespace UnityEngine
             }
         }
 
+        /// <summary>Awake, then Start, for the active scripts that have not had them yet: as in Unity, before any input of the frame.</summary>
+        public static void StartAll()
+        {
+            AwakeAll();
+            foreach (var mb in behaviours.Where(mb => !mb.started && mb.enabled && mb.gameObject.activeInHierarchy).ToList())
+            {
+                mb.started = true;
+                if (Call(mb, "Start") is IEnumerator start) StartCoroutine(start);
+            }
+        }
+
         /// <summary>One frame: Awake/Start for scripts that need them, Update, then coroutines.</summary>
         public static void Frame(float dt = FrameTime)
         {
             now += dt;
             Time.deltaTime = dt;
             Time.time = (float)now;
-            AwakeAll();
-            var live = behaviours.Where(mb => mb.enabled && mb.gameObject.activeInHierarchy).ToList();
-            foreach (var mb in live.Where(mb => !mb.started))
-            {
-                mb.started = true;
-                if (Call(mb, "Start") is IEnumerator start) StartCoroutine(start);
-            }
-            foreach (var mb in live) Call(mb, "Update");
+            StartAll();
+            foreach (var mb in behaviours.Where(mb => mb.enabled && mb.gameObject.activeInHierarchy).ToList()) Call(mb, "Update");
             foreach (var co in coroutines.ToList())
             {
                 if (co.done || !coroutines.Contains(co)) continue;
