@@ -121,11 +121,7 @@ public abstract class GameManager : MonoBehaviour {
 	public virtual void BackBtnAction(){
 		AudioController.Play("btn_close");
 		TextClose();
-		if(up_screen.shown.Count > 0){
-			GameObject top = up_screen.View(up_screen.now_up);
-			if(top != null){ top.SetActive(false); }
-			up_screen.shown.RemoveAt(up_screen.shown.Count - 1);
-		}
+		UpscreenPop();
 		foreach(var pair in up_screen.Pairs){ PairOpen(pair, false, false); }
 	}
 
@@ -164,12 +160,18 @@ public abstract class GameManager : MonoBehaviour {
 	/// Replaces the top view with name.
 	/// </summary>
 	public void UpscreenChange(string name){
-		if(up_screen.shown.Count > 0){
-			GameObject top = up_screen.View(up_screen.now_up);
-			if(top != null){ top.SetActive(false); }
-			up_screen.shown.RemoveAt(up_screen.shown.Count - 1);
-		}
+		UpscreenPop();
 		UpscreenShow(name, "upscreen");
+	}
+
+	/// <summary>
+	/// Closes the top view, if any.
+	/// </summary>
+	void UpscreenPop(){
+		if(up_screen.shown.Count == 0){ return; }
+		GameObject top = up_screen.View(up_screen.now_up);
+		if(top != null){ top.SetActive(false); }
+		up_screen.shown.RemoveAt(up_screen.shown.Count - 1);
 	}
 
 	// --------------------
