@@ -280,7 +280,6 @@ public abstract class GameManager : MonoBehaviour {
 	// --------------------
 	//   Boxes
 	// --------------------
-	public void Sc00_ShoeBox_Open_01(bool open, bool sound = true){ PairOpen(up_screen.sc00_shoebox_open, open, sound); }
 	public void Sc01_Shelf_Open_01(bool open, bool sound = true){ PairOpen(up_screen.sc01_shelf_01_open, open, sound); }
 	public void Sc01_Shelf_Open_02(bool open, bool sound = true){ PairOpen(up_screen.sc01_shelf_02_open, open, sound); }
 	public void Sc03_Garbage_Open(bool open, bool sound = true){ PairOpen(up_screen.sc03_garbage_open, open, sound); }

@@ -58,7 +58,7 @@ public class GoodAdPlugin : MonoBehaviour
 	/// </summary>
 	public void ReturnNoAd()
 	{
-		AdExtension.AdDebug.Log("NoAd");
+		AdExtension.AdDebug.Log("Close");
 		if(this.OnMovieFaild != null){ this.OnMovieFaild(); }
 	}
 

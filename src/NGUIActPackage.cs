@@ -135,7 +135,7 @@ public class NGUIActPackage : MonoBehaviour
 
         webviewobj.SetMargins(left, top, right, bottom);
         // isinit becomes true only when the load call does not throw; Display and Close do nothing
-        // until then. A failed load is reported to OnUniWebComplete.
+        // until then.
         try
         {
             webviewobj.LoadURLWithData(GetAccessURL());
@@ -144,7 +144,6 @@ public class NGUIActPackage : MonoBehaviour
         catch (System.Exception)
         {
             isinit = false;
-            if (OnUniWebComplete != null) OnUniWebComplete(false);
         }
     }
 

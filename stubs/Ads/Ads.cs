@@ -56,7 +56,7 @@ namespace NendUnityPlugin.AD
 {
     public class NendAdBanner_Custom
     {
-        public enum BannerSize { SIZE_320X50, SIZE_320X100, SIZE_300X100, SIZE_300X250, SIZE_728X90 }
+        public enum BannerSize { }
     }
 }
 

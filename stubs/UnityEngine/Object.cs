@@ -29,7 +29,6 @@ namespace UnityEngine
         public Transform transform { get; }
         public bool activeSelf => active;
         public bool activeInHierarchy => active && (transform.parent == null || transform.parent.gameObject.activeInHierarchy);
-        public IEnumerable<Component> Components => components;
 
         public void SetActive(bool value) => active = value;
 
@@ -57,7 +56,6 @@ namespace UnityEngine
         public Transform parent { get; private set; }
         public Vector3 localPosition { get; set; }
         public Vector3 localEulerAngles { get; set; }
-        public Vector3 position => parent == null ? localPosition : parent.position + localPosition;
 
         public void SetParent(Transform p) => parent = p;
 

@@ -67,7 +67,6 @@ namespace UnityEngine
         {
             now += dt;
             Time.deltaTime = dt;
-            Time.time = (float)now;
             StartAll();
             foreach (var mb in behaviours.Where(mb => mb.enabled && mb.gameObject.activeInHierarchy).ToList()) Call(mb, "Update");
             foreach (var co in coroutines.ToList())

@@ -1,13 +1,12 @@
 // Stand-in for the web view plug-ins (WebViewObject, UniWebView, UniWebViewEdgeInsets). There is
-// no browser here: WebViewObject records the page it was asked to load and whether it is visible,
-// and prints both.
+// no browser here: WebViewObject records the page it was asked to load and prints
+// it when shown or hidden.
 using System;
 using UnityEngine;
 
 public class WebViewObject : MonoBehaviour
 {
-    public string url { get; private set; }
-    public bool visible { get; private set; }
+    string url;
 
     public void Init(Action<string> cb, bool transparent, string ua, Action<string> err, Action<string> ld, bool enableWKWebView) { }
 
@@ -15,7 +14,6 @@ public class WebViewObject : MonoBehaviour
 
     public void SetVisibility(bool v)
     {
-        visible = v;
         Console.WriteLine("web view " + (v ? "shown" : "hidden") + (url == null ? "" : ": " + url));
     }
 
