@@ -13,6 +13,7 @@ public class Host
     readonly SceneBuilder builder = new SceneBuilder();
     string seen_location, seen_views, seen_text;
     List<string> seen_items = new List<string>();
+    List<GameObject> seen_marks = new List<GameObject>();
 
     public Host()
     {
@@ -40,6 +41,7 @@ public class Host
         build(builder);
         seen_location = seen_views = seen_text = null;
         seen_items = new List<string>();
+        seen_marks = new List<GameObject>();
         Console.WriteLine("scene: " + scene);
         Player.AwakeAll();
         return true;
@@ -59,12 +61,17 @@ public class Host
             case "press": Press(builder.Buttons.FirstOrDefault(b => b.name == arg), arg); break;
             case "move": Press(builder.Buttons.FirstOrDefault(b => b.location == arg), "the move to " + arg); break;
             case "next":
-                if (m == null || m.btn.all_limiter) Say("the text box can't be tapped now");
+                if (m == null || m.btn.all_limiter || m.ui.text.Current == null) Say("the text box can't be tapped now");
                 else { m.TapBtnAction(); Frame(); }
                 break;
             case "back":
                 if (m == null || m.btn.all_limiter || m.screen.blocker.activeSelf || m.up_screen.blocker.activeSelf) Say("the back button can't be pressed now");
                 else { m.BackBtnAction(); Frame(); }
+                break;
+            case "item":
+                if (m == null || !m.item.item_state.Contains(arg)) Say(arg + " isn't in the item bar");
+                else if (m.event_mode || m.btn.all_limiter || m.screen.blocker.activeSelf || m.up_screen.blocker.activeSelf) Say("the item bar can't be tapped now");
+                else { m.ItemTap(arg); Frame(); }
                 break;
             case "tilt":
                 Input.acceleration = new Vector3(0f, float.Parse(arg, CultureInfo.InvariantCulture), 0f);
@@ -95,7 +102,6 @@ public class Host
         if (button == null) { Say("there is no " + name + " button"); return; }
         var m = Manager;
         if (!Tappable(button.obj, m) || m.btn.all_limiter) { Say(name + " can't be pressed now"); return; }
-        Player.StartAll();
         try { button.action(); }
         catch (Exception e) { Console.Error.WriteLine("error: " + e); }
         Frame();
@@ -110,9 +116,11 @@ public class Host
         return obj.activeInHierarchy && on && (m == null || (!m.event_mode && m.Reachable(obj.transform)));
     }
 
+    /// <summary>One frame; then, as in Unity before the next input, the scripts of a newly loaded scene or newly shown objects start.</summary>
     void Frame()
     {
         Player.Frame();
+        Player.StartAll();
         Report();
     }
 
@@ -134,6 +142,9 @@ public class Host
         foreach (var got in m.item.item_state.Except(seen_items)) Say("item got: " + got);
         foreach (var used in seen_items.Except(m.item.item_state)) Say("item used: " + used);
         seen_items = m.item.item_state.ToList();
+        var marks = builder.Marks.Where(o => o.activeInHierarchy).ToList();
+        foreach (var shown in marks.Except(seen_marks)) Say("shown: " + shown.name);
+        seen_marks = marks;
     }
 
     void Show()

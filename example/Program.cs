@@ -11,7 +11,7 @@ public static class Program
         PlayerPrefs.Open("playerprefs.txt");
         var host = new Host();
         host.Load(args.Length > 0 ? args[0] : "Title");
-        Console.WriteLine("commands: tap NAME, press NAME, next, back, move N, tilt Y, wait SECONDS, show, quit");
+        Console.WriteLine("commands: tap NAME, press NAME, next, back, move N, tilt Y, wait SECONDS, item NAME, show, quit");
         string line;
         while ((line = Console.ReadLine()) != null && host.Command(line)) { }
     }

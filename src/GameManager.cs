@@ -188,6 +188,15 @@ public abstract class GameManager : MonoBehaviour {
 		item.item_state.Remove(name);
 	}
 
+	/// <summary>
+	/// The item bar's tap on a held item shows its item view again, as when it was got.
+	/// </summary>
+	public void ItemTap(string name){
+		if(!item.item_state.Contains(name)){ return; }
+		UpscreenClose();
+		UpscreenShow(name, "item");
+	}
+
 	// --------------------
 	//   Scene state
 	// --------------------

@@ -7,13 +7,15 @@ public class Stage00To04Tests
     public void Stage00_GetsAndUsesTheTestItem()
     {
         Play.Reset();
-        var output = Play.Run("Stage00", "wait 5\npress UseTest\nback\npress GetTest\nback\npress UseTest");
+        var output = Play.Run("Stage00", "press GetTest\nwait 5\npress UseTest\nback\npress GetTest\nback\npress UseTest\nback\nnext\npress GetTest");
         Assert.Contains("text: [Common 0.0]", output);
         Assert.Contains("text: [Common 4.0]", output);
         Assert.Contains("item got: item_dummy_01", output);
         Assert.Contains("text: [Common 6.0]", output);
         Assert.Contains("item used: item_dummy_01", output);
         Assert.False(Player.Find("Dummy").activeSelf);
+        Assert.Single(output.Split('\n'), l => l.StartsWith("item got:"));
+        Assert.Contains("the text box can't be tapped now", output);
     }
 
     [Fact]
@@ -29,6 +31,8 @@ tap St02_Lock
 wait 1.2
 tap Sc01_Shelf_01_Close
 tap St02_Box
+back
+item item_box_01
 press St02_Btn_01
 wait 0.2
 press St02_Btn_01
@@ -42,6 +46,8 @@ wait 1.2
 tap St02_Box_Close
 tap St02_Blade
 back
+tap Sc01_Shelf_01
+tap Sc01_Shelf_01_Close
 tap St02_Garlic
 back
 tap St02_Pin

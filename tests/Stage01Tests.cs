@@ -6,7 +6,8 @@ public class Stage01Tests
     public void Stage01_PlaysFromStartToClear()
     {
         Play.Reset();
-        var output = Play.Run("Stage01", @"wait 5
+        var output = Play.Run("Stage01", @"move 1
+wait 5
 back
 tap St01_Glove
 back
@@ -38,6 +39,7 @@ back
 wait 2.5
 back
 wait 3");
+        Assert.Contains("the move to 1 can't be pressed now", output);
         Assert.Contains("text: [Common_01 2.0]", output);
         Assert.Contains("item got: item_apple_01", output);
         Assert.Contains("text: [Clear 0.0]", output);

@@ -68,7 +68,8 @@ wait 3");
     public void Stage06_PlaysFromStartToClear()
     {
         Play.Reset();
-        var output = Play.Run("Stage06", @"wait 5
+        var output = Play.Run("Stage06", @"back
+wait 5
 back
 tap Sc05_Toolbox
 wait 0.1

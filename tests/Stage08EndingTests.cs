@@ -14,6 +14,7 @@ move 5
 wait 1.2
 back
 tap Up_Wrapping_01
+item item_box_02
 press St08_Key_1
 wait 0.2
 press St08_Key_9
@@ -66,12 +67,12 @@ wait 6.5");
     public void Ending_ShowsTheResultFrames()
     {
         Play.Reset();
-        var output = Play.Run("Ending", "wait 4\nback\nwait 4.5\nback\nwait 4.5");
+        var output = Play.Run("Ending", "back\nwait 4\nback\nwait 4.5\nback\nwait 4.5");
+        Assert.Contains("the back button can't be pressed now", output);
         Assert.Contains("text: [Ending 0.0]", output);
         Assert.Contains("text: [Ending 14.0]", output);
         Assert.Contains("music: bgm_title", output);
-        Assert.All(new[] { "Result", "Top_Frame", "Center_Frame", "Bottom_Frame", "Description_Frame" },
-            n => Assert.True(Player.Find(n).activeSelf, n));
+        Assert.Contains("shown: Result\nmusic: bgm_title\nshown: Top_Frame\nshown: Center_Frame\nshown: Bottom_Frame\nshown: Description_Frame", output);
     }
 
     [Fact]

@@ -62,9 +62,8 @@ wait 2.5");
         Assert.Contains("BtnSelect_03 can't be pressed now", output);
         Assert.DoesNotContain("BtnSelect_04 can't", output);
         Assert.Contains("scene: Stage04", output);
-        Play.Run("Select", "wait 0.1");
-        Assert.True(Player.Find("Clear_01").activeSelf);
-        Assert.False(Player.Find("Clear_02").activeSelf);
+        Assert.Contains("shown: Clear_01\nshown: Clear_03\n", output);
+        Assert.DoesNotContain("shown: Clear_02", output);
         Assert.Contains("scene: Title", Play.Run("Select", "press BtnHome\nwait 2.5"));
     }
 }

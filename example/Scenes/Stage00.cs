@@ -7,7 +7,7 @@ public static partial class Scenes
     {
         var m = s.Stage<Manager00>("item_dummy_01", 2, "1");
         m.dummy = s.Obj("Dummy");
-        s.Press("GetTest", m.GetTest);
+        s.Press("GetTest", m.GetTest, "Dummy");
         s.Press("UseTest", m.UseTest);
     }
 }

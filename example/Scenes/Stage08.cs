@@ -23,8 +23,8 @@ public static partial class Scenes
         m.st08_fire_dummys = s.Obj("St08_Fire_Dummys", "loc 7", false);
         m.white_fade = Fade(s.Obj("White_Fade"));
 
-        // Keypad on the box, shown with the wrapping's contents: four digits, checked on the fourth; answer 1974.
-        m.st08_input_obj_01 = s.Tap("St08_Input_01", "St08_SetItems");
+        // Keypad on the box: four digits, checked on the fourth; answer 1974.
+        m.st08_input_obj_01 = s.Tap("St08_Input_01", "item_box_02");
         m.st08_input_01 = m.st08_input_obj_01.AddComponent<St08_Input_01>();
         m.st08_input_01.display_num = Enumerable.Range(1, 4).Select(i => s.Sprite(s.Obj($"St08_Num_{i:00}", "St08_Input_01"), false)).ToArray();
         m.st08_input_01.input_max = 4;

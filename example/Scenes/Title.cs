@@ -33,7 +33,7 @@ public static partial class Scenes
         foreach (var b in s.Buttons) { var obj = b.obj; b.action = () => m.BtnSelect(obj); }
         m.text_num = Enumerable.Range(1, 8).Select(i => Sprite2D(s.Obj($"Num_{i:00}"))).ToArray();
         m.text_new = Enumerable.Range(1, 8).Select(i => s.Obj($"New_{i:00}")).ToArray();
-        m.text_clear = Enumerable.Range(1, 8).Select(i => s.Obj($"Clear_{i:00}", null, false)).ToArray();
+        m.text_clear = Enumerable.Range(1, 8).Select(i => s.Mark($"Clear_{i:00}", null, false)).ToArray();
         s.Press("BtnHome", m.BtnHome);
     }
 
