@@ -65,12 +65,12 @@ public class Host
                 else { m.TapBtnAction(); Frame(); }
                 break;
             case "back":
-                if (m == null || m.btn.all_limiter || m.screen.blocker.activeSelf || m.up_screen.blocker.activeSelf) Say("the back button can't be pressed now");
+                if (m == null || Blocked(m)) Say("the back button can't be pressed now");
                 else { m.BackBtnAction(); Frame(); }
                 break;
             case "item":
                 if (m == null || !m.item.item_state.Contains(arg)) Say(arg + " isn't in the item bar");
-                else if (m.event_mode || m.btn.all_limiter || m.screen.blocker.activeSelf || m.up_screen.blocker.activeSelf) Say("the item bar can't be tapped now");
+                else if (m.event_mode || Blocked(m)) Say("the item bar can't be tapped now");
                 else { m.ItemTap(arg); Frame(); }
                 break;
             case "tilt":
@@ -106,6 +106,9 @@ public class Host
         catch (Exception e) { Console.Error.WriteLine("error: " + e); }
         Frame();
     }
+
+    /// <summary>Whether the system buttons are locked or a blocker is up.</summary>
+    static bool Blocked(GameManager m) => m.btn.all_limiter || m.screen.blocker.activeSelf || m.up_screen.blocker.activeSelf;
 
     /// <summary>What the raycast and the scene's blockers let through: active, collider on, reachable, no event running.</summary>
     static bool Tappable(GameObject obj, GameManager m)
