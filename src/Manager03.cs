@@ -328,7 +328,7 @@ public class Manager03 : GameManager {
 		EventMode(false);
 		LocationMove("2");
 		UpscreenClose();
-		UpscreenShow ("TextShow", "upscreen");
+		UpscreenShow ("TextUp", "upscreen");
 		TextShow ("Common_01", 2);
 	}
 }

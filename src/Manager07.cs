@@ -337,7 +337,7 @@ public class Manager07 : GameManager
 		EventMode(false);
 		LocationMove("6");
 		UpscreenClose();
-		UpscreenShow("TextShow","upscreen");
+		UpscreenShow("TextUp","upscreen");
 		TextShow("Stage");
 	}
 }

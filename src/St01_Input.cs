@@ -81,6 +81,7 @@ public class St01_Input : MonoBehaviour {
             if (mode == Mode.Sprite) {
             } else if (mode == Mode.Color) {
                 input_objs [i].GetComponent<SpriteRenderer> ().color = change_color [0];
+                input_dummys [i].GetComponent<SpriteRenderer> ().color = change_color [0];
             } else if (mode == Mode.Position) {
                 input_objs [i].transform.localPosition = change_transform [0];
             } else if (mode == Mode.Rotation) {

@@ -66,12 +66,13 @@ public class St05_Input_02 : MonoBehaviour {
 
         //数値の一致を検査して成功か失敗かで処理を変える
         for( int i = 0; i< input_num.Length; i++ ){
-            // A slot on a null sprite is written as input_max before being joined, so it can only
-            // match an answer with that digit there; the change stays in input_num.
+            // A slot on a null sprite is joined as input_max, so it can only match an answer with
+            // that digit there; input_num keeps the slot's value.
             if(check_sprites[input_num[i]] == null){
-                input_num[i] = input_max;
+                textText += input_max;
+            }else{
+                textText += input_num[i];
             }
-            textText += input_num[i];
         }
 
         if(textText == answer_text){

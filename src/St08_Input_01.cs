@@ -37,7 +37,7 @@ public class St08_Input_01 : MonoBehaviour {
 			TenkeyReset();
 		}
 		else{
-			if( input_cnt <= input_max ){
+			if( input_cnt < input_max ){
 				input_cnt ++;
 				input_text += num;
 				NumberDisplay();

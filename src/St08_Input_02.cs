@@ -36,7 +36,7 @@ public class St08_Input_02 : MonoBehaviour {
 			TenkeyReset();
 		}
 		else{
-			if( input_cnt <= input_max ){
+			if( input_cnt < input_max ){
 				input_cnt ++;
 				input_text += num;
 				NumberDisplay();

@@ -55,9 +55,9 @@ public class ToggleRotation_Anime : MonoBehaviour
         TweenRotation _tween = target_object.GetComponent<TweenRotation>();
         Collider _collider = target_object.GetComponent<Collider>();
 
-        // Starts from the current angles instead of the last entry, so the wrap-around turn begins
-        // exactly where the object sits.
-        _tween.from = target_object.transform.localEulerAngles;
+        // Starts from the last entry as configured, not from the normalised current angles, so the
+        // wrap-around turn takes the same path back as the steps took.
+        _tween.from = change_rotation[pre_roll_state];
         _tween.to = change_rotation[0];
         _tween.ResetToBeginning();
         _collider.enabled = false;

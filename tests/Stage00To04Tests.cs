@@ -112,7 +112,7 @@ wait 3");
         Assert.Contains("text: [Common_01 0.0]", output);
         Assert.Contains("text: [Common_01 2.0]", output);
         Assert.Contains("item got: item_key_02", output);
-        Assert.Contains("location: 2", output);
+        Assert.Contains("location: 2\nview: TextUp\ntext: [Common_01 2.0]", output);
         Assert.Contains("item got: item_goggle_01", output);
         Assert.Contains("text: [Clear 2.0]", output);
         Assert.Contains("text: [Clear 10.0]", output);
@@ -225,6 +225,7 @@ wait 3");
         d1.ToggleInput(101);
         Assert.Equal(new[] { 0, 0 }, d1.input_num);
         Assert.Equal(colors[0], s1[1].GetComponent<SpriteRenderer>().color);
+        Assert.Equal(colors[0], dummys[1].GetComponent<SpriteRenderer>().color);
 
         d2.ToggleInput(0);
         Assert.Equal(1, cleared);

@@ -143,7 +143,7 @@ back
 wait 3");
         Assert.Contains("item got: item_key_03\nsound: btn_close\nview: St07_Storage", output);
         Assert.Contains("St07_Input_01_Dial_01 can't be pressed now", output);
-        Assert.Contains("location: 6", output);
+        Assert.Contains("location: 6\nview: TextUp\ntext: [Stage 0.0]", output);
         Assert.Contains("text: [Clear 0.0]", output);
         Assert.Contains("text: [Clear 6.0]", output);
         Assert.Contains("saved: ClearStage7 = 1", output);
@@ -165,16 +165,17 @@ wait 3");
         Assert.Equal(new[] { 0, 0 }, pad.input_num);
         Assert.Equal(colours[0], slots[1].GetComponent<SpriteRenderer>().color);
         pad.TenkeyInput(10);
-        // Sprite mode: a slot on a null sprite is checked as input_max; 11 shows the first sprite again.
+        // Sprite mode: a slot on a null sprite is checked as input_max and still wraps; 11 shows the first sprite again.
         var sprites = new[] { new Sprite("a"), new Sprite("b"), null };
         slots = Slots(2);
         pad = Pad(slots, sprites, colours, "13", log);
         foreach (var n in new[] { 0, 1, 1 }) pad.TenkeyInput(n);
         Assert.Equal(sprites[1], slots[0].GetComponent<SpriteRenderer>().sprite);
         pad.TenkeyInput(10);
-        Assert.Equal(new[] { 1, 3 }, pad.input_num);
-        pad.TenkeyInput(11);
+        pad.TenkeyInput(1);
         Assert.Equal(sprites[0], slots[1].GetComponent<SpriteRenderer>().sprite);
+        pad.TenkeyInput(11);
+        Assert.Equal(sprites[0], slots[0].GetComponent<SpriteRenderer>().sprite);
         Assert.Equal(new[] { "clear", "faild", "clear" }, log);
 
         // St06_Input_02: answer 1 clears, answer 2 clears once only, anything else fails; a clear

@@ -95,7 +95,7 @@ wait 6.5");
             k.TenkeyInput(101);
             Assert.Equal(0, k.input_cnt);
             Assert.False(display[0].enabled);
-            foreach (var n in new[] { 1, 9, 7, 4 }) k.TenkeyInput(n);
+            foreach (var n in new[] { 1, 9, 7, 4, 5 }) k.TenkeyInput(n);
             Assert.Equal(0, clears);
             k.TenkeyInput(100);
             Assert.Equal(1, clears);
