@@ -112,8 +112,8 @@ public class Manager08 : GameManager {
 				case "St08_Pile_02": UseTool(1); break;
 				case "St08_Pile_03": UseTool(2); break;
 				case "St08_Water": GetWater(); break;
-				case "Up_Box_Open": St07_Strage_Open(false); break;
-				case "Up_Box_Close": TextClose(); St07_Strage_Open(true); break;
+				case "Up_Box_Open": St08_Box_Open(false); break;
+				case "Up_Box_Close": TextClose(); St08_Box_Open(true); break;
 				case "St08_Input_01": TextClose(); break;
 			}
 		}
@@ -366,7 +366,7 @@ public class Manager08 : GameManager {
 	/// <summary>
 	/// Exactly one of the two box objects is active: index 0 when open is true, index 1 otherwise.
 	/// </summary>
-	public void St07_Strage_Open( bool open, bool sound=true){
+	public void St08_Box_Open( bool open, bool sound=true){
 
 		if( sound ){ AudioController.Play("st_open_03"); }
 

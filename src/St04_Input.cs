@@ -116,16 +116,16 @@ public class St04_Input : MonoBehaviour {
     //答え合わせ用関数（成否の判定）
     //------------------------------------------------
     public void ToggleCheck(){
-        string textText = string.Empty;
+        string now_text = string.Empty;
 
         //数値の一致を検査して成功か失敗かで処理を変える
         for( int i = 0; i< input_num.Length; i++ ){
             // Digits are joined with no separator, so answer_text "3102" means slots 3,1,0,2. A
             // value of 10 or more would add two characters.
-            textText += input_num[i];
+            now_text += input_num[i];
         }
 
-        if(textText == answer_text){
+        if(now_text == answer_text){
             for(int i = 0; i< input_objs.Length; i++){
             }
             

@@ -62,20 +62,20 @@ public class St05_Input_02 : MonoBehaviour {
     }
 
     void CheckSpriteInput(){
-        string textText = string.Empty;
+        string now_text = string.Empty;
 
         //数値の一致を検査して成功か失敗かで処理を変える
         for( int i = 0; i< input_num.Length; i++ ){
             // A slot on a null sprite is joined as input_max, so it can only match an answer with
             // that digit there; input_num keeps the slot's value.
             if(check_sprites[input_num[i]] == null){
-                textText += input_max;
+                now_text += input_max;
             }else{
-                textText += input_num[i];
+                now_text += input_num[i];
             }
         }
 
-        if(textText == answer_text){
+        if(now_text == answer_text){
             clear.Invoke();
         }else{
             faild.Invoke();
@@ -90,14 +90,14 @@ public class St05_Input_02 : MonoBehaviour {
     }
 
     void CheckSimbolInput(){
-        string textText = string.Empty;
+        string now_text = string.Empty;
 
         //数値の一致を検査して成功か失敗かで処理を変える
         for( int i = 0; i< input_num.Length; i++ ){
-            textText += input_num[i];
+            now_text += input_num[i];
         }
 
-        if(textText == answer_text){
+        if(now_text == answer_text){
             clear.Invoke();
         }else{
             faild.Invoke();

@@ -81,12 +81,12 @@ public class St06_Input_02 : MonoBehaviour {
 			input_sprtrndr.color = change_color[input_num[num]];
 		}
 		else if (mode == Mode.Position){
-			Transform snowman_tansform = input_objs[num].transform;
-			snowman_tansform.localPosition = change_transform[input_num[num]];
+			Transform input_transform = input_objs[num].transform;
+			input_transform.localPosition = change_transform[input_num[num]];
 		}
 		else if (mode == Mode.Rotation){
-			Transform tree_transform = input_objs[num].transform;
-			tree_transform.localEulerAngles = change_transform[input_num[num]];
+			Transform input_transform = input_objs[num].transform;
+			input_transform.localEulerAngles = change_transform[input_num[num]];
 		}
 	}
 		
