@@ -47,7 +47,6 @@ public class Manager00 : GameManager
     public override void TapBtnAction()
     {
         base.TapBtnAction();
-        string gimmic_text = ui.text.text_gimmic;
     }
 
     public override void BackBtnAction()

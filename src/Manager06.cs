@@ -51,7 +51,6 @@ public class Manager06 : GameManager
 		base.Gimmic (obj3d,obj2d);
 
 		string target3d = string.Empty;
-		string target2d = string.Empty;
 
 		//Raycastが入った時のみ
 		if (obj3d != null){
@@ -74,9 +73,6 @@ public class Manager06 : GameManager
 				default:
 					break;
 			}
-		}
-		if (obj2d != null){
-			target2d = obj2d.name;
 		}
 	}
 

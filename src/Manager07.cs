@@ -44,7 +44,6 @@ public class Manager07 : GameManager
 		base.Gimmic (obj3d,obj2d);
 
 		string target3d = string.Empty;
-		string target2d = string.Empty;
 
 		//Raycastが入った時のみ
 		if (obj3d != null){
@@ -95,9 +94,6 @@ public class Manager07 : GameManager
 				default:
 					break;
 			}
-		}
-		if (obj2d != null){
-			target2d = obj2d.name;
 		}
 	}
 

@@ -149,8 +149,7 @@ public class NGUIActPackage : MonoBehaviour
 
     private string GetAccessURL()
     {
-        string fid = string.Empty;
-        fid = "10224";
+        string fid = "10224";
         string url = PublicMethod.StringBuild(ServerExamination.BaseURL.TrimEnd('/').Replace("vampire", "")
             , "api/escape/actpackage.php"
             , "?fid="

@@ -83,9 +83,8 @@ public class SelectManager : GameManager {
         if (!btn.system_limiter) {
             AudioController.Play ("btn_tap");
             AudioController.StopMusic (2f);
-            string s = "";
             // The button name sets the scene. "BtnSelect_03" loads "Stage03".
-            s = obj.name.Replace ("BtnSelect_", "");
+            string s = obj.name.Replace ("BtnSelect_", "");
             StartCoroutine (SceneMove ("Stage" + s, ui.fade.FadeIn (2f, 0f, 1f)));
             StartCoroutine (btn.SystemButtonLimiter (0.01f));
         }

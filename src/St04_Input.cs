@@ -126,9 +126,6 @@ public class St04_Input : MonoBehaviour {
         }
 
         if(now_text == answer_text){
-            for(int i = 0; i< input_objs.Length; i++){
-            }
-            
             clear.Invoke();
         }else{
             faild.Invoke();

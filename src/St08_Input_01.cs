@@ -82,7 +82,6 @@ public class St08_Input_01 : MonoBehaviour {
 			}
 
 			for ( int i = 0; i < input_cnt; i ++) {
-				int n = int.Parse( input_text.Substring(i, 1) );
 				display_num[ i ].GetComponent<SpriteRenderer>().enabled = true;
 			}
 		}

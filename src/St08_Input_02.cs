@@ -80,7 +80,6 @@ public class St08_Input_02 : MonoBehaviour {
 
 			// display_num needs at least input_cnt entries; one marker is shown per entered digit.
 			for ( int i = 0; i < input_cnt; i ++) {
-				int n = int.Parse( input_text.Substring(i, 1) );
 				display_num[ i ].GetComponent<SpriteRenderer>().enabled = true;
 			}
 		}

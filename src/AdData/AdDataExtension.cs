@@ -96,8 +96,7 @@ namespace AdData
 			get
 			{
 				// Spot and key come only from the Android entry; the iOS entry is never read here.
-				string data = and.ApiKey;
-				return data;
+				return and.ApiKey;
 			}
 		}
 
@@ -109,8 +108,7 @@ namespace AdData
 		{
 			get
 			{
-				int data = and.SpotID;
-				return data;
+				return and.SpotID;
 			}
 		}
 
@@ -122,8 +120,7 @@ namespace AdData
 			{
 				// Unlike the other availability checks, test mode does not force this true, so a
 				// missing key or a spot of zero or below always reports unavailable.
-				bool data = (!string.IsNullOrEmpty(this.ApiKey) && (this.SpotIDtoInt > 0));
-				return data;
+				return !string.IsNullOrEmpty(this.ApiKey) && this.SpotIDtoInt > 0;
 			}
 		}
 	}
@@ -228,7 +225,7 @@ namespace AdData
 				get
 				{
 					// Only the Android code is used; the iOS code is kept but never returned.
-					string data = (this.and);
+					string data = this.and;
 					// A code with no underscore followed by letters or digits is treated as
 					// absent, so a blank or malformed entry makes IsAvailability false.
 					if(!data.IsMatch("_[0-9a-zA-Z]+")){ data = string.Empty; }
@@ -241,7 +238,7 @@ namespace AdData
 			
 			public void AdCodeAllDelete()
 			{
-				this.and = this.ios = (string.Empty);
+				this.and = this.ios = string.Empty;
 			}
 		}
 		
